@@ -1,0 +1,126 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the end-of-run result, updates the per-difficulty best time and submits the run's time to
+/// the leaderboards.
+/// </summary>
+public class VictoryAnimation: MonoBehaviour
+{
+	public Image VictoryLoadingImage;
+	public Image VictoryCup;
+	bool ShouldItGoUp = true;
+	public Text DifficultyText;
+	public Text BestScoreText;
+	public Text YourScoreText;
+	public GameObject NewPersonalBest;
+
+	public string[] DifficultyNames;
+
+	void OnEnable()
+	{
+		ShouldItGoUp = true;
+        // DifficultyNames needs one entry per DifficultyID in use.
+        DifficultyText.text = "Congratulations! You finished all levels on " + DifficultyNames[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] + " difficulty!";
+        // A best time of 1 second or less counts as "no best recorded", so the first finished run
+        // always becomes the new best.
+        if(SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] > 1f)
+        {
+        	// Lower time is better, so a smaller ScoreTime beats the stored best.
+        	if(SettingLogic.Instance.Data.ScoreTime < SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID])
+        	{
+				SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] = SettingLogic.Instance.Data.ScoreTime;
+				NewPersonalBest.SetActive(true);
+				YourScoreText.text = "Your time: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
+
+			    switch (SettingLogic.Instance.Data.SelectedDificulty.DifficultyID)
+			    {
+			        case 0:
+				        //EASY
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			        case 1:
+				        //NORMAL
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			        case 2:
+				        //HARD
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			    }
+        	}
+        	else
+        	{
+			    NewPersonalBest.SetActive(false);
+			    BestScoreText.text = "Your personal best: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID]);
+			    YourScoreText.text = "Your time: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
+
+			    switch (SettingLogic.Instance.Data.SelectedDificulty.DifficultyID)
+			    {
+			        case 0:
+				        //EASY
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			        case 1:
+				        //NORMAL
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			        case 2:
+				        //HARD
+					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				        break;
+			    }
+        	}
+        }
+        else
+        {
+        	NewPersonalBest.SetActive(true);
+        	SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] = SettingLogic.Instance.Data.ScoreTime;
+			YourScoreText.text = "Your time: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
+
+		    switch (SettingLogic.Instance.Data.SelectedDificulty.DifficultyID)
+		    {
+		        case 0:
+			        //EASY
+				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+			        break;
+		        case 1:
+			        //NORMAL
+				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+			        break;
+		        case 2:
+			        //HARD
+				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+			        break;
+		    }
+        }
+        // The run timer is cleared and saved after submitting, so reopening the panel does not
+        // count the same run again.
+        SettingLogic.Instance.Data.ScoreTime = 0f;
+        SettingLogic.Instance.Save();
+	}
+
+	void Update()
+	{
+		// Moves a fixed step per frame, not per second, so the speed follows the frame rate.
+		VictoryLoadingImage.transform.Rotate(new Vector3(0f,0f,1f),0.1f);
+		
+		if(ShouldItGoUp == true)
+		{
+			VictoryCup.transform.Translate(Vector3.up*0.5f);
+			// Moves the cup back and forth between local heights of about 208 and 240.
+			if(VictoryCup.transform.localPosition.y > 240)
+			{
+				ShouldItGoUp = false;
+			}
+		}
+		else
+		{
+			VictoryCup.transform.Translate(Vector3.down*0.5f);
+			if(VictoryCup.transform.localPosition.y < 208)
+			{
+				ShouldItGoUp = true;
+			}
+		}
+	}
+}
