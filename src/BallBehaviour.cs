@@ -16,7 +16,7 @@ public class BallBehaviour : MonoBehaviour
     int DifficultyLevel;
     void Start()
     {
-        // DifficultyLevel is never assigned here, so the price always comes from index 0.
+        DifficultyLevel = SettingLogic.Instance.Data.SelectedDificulty.DifficultyID;
         BallPrice = BallPriceArray[DifficultyLevel];
     }
 

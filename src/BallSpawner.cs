@@ -46,11 +46,9 @@ public class BallSpawner : MonoBehaviour
             // from where it stood.
             CountDownTimer = 3f;
         }
-        MaxCountDownTime = SettingLogic.Instance.Data.SelectedDificulty.SpawnRate;
+        MaxCountDownTime = SettingLogic.Instance.Data.SpawnRateMaxTime;
         CurrentLevel = 0;
-        // DifficultyLevel is forced to 0, so only the first entry of DifficultyLevelArray is ever
-        // used.
-        DifficultyLevel = 0;
+        DifficultyLevel = SettingLogic.Instance.Data.SelectedDificulty.DifficultyID;
         UpdateSpawnablesList();
     }
 
@@ -60,9 +58,9 @@ public class BallSpawner : MonoBehaviour
         {
             CountDownTimer = 3f;
         }
-        MaxCountDownTime = SettingLogic.Instance.Data.SelectedDificulty.SpawnRate;
+        MaxCountDownTime = SettingLogic.Instance.Data.SpawnRateMaxTime;
         CurrentLevel = 0;
-        DifficultyLevel = 0;
+        DifficultyLevel = SettingLogic.Instance.Data.SelectedDificulty.DifficultyID;
         UpdateSpawnablesList();
     }
 
@@ -81,9 +79,9 @@ public class BallSpawner : MonoBehaviour
             {
                 Instantiate(BallArray[ArrayNumber], transform);
 
-                MaxCountDownTime = SettingLogic.Instance.Data.SelectedDificulty.SpawnRate;
-                // The next spawn comes at a random time between 0 and SpawnRate, so the average
-                // gap is half of SpawnRate.
+                MaxCountDownTime = SettingLogic.Instance.Data.SpawnRateMaxTime;
+                // The next spawn comes at a random time between 0 and SpawnRateMaxTime, so the
+                // average gap is half of it.
                 CountDownTimer = Random.Range(0f,MaxCountDownTime);
             }
         }

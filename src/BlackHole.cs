@@ -16,6 +16,7 @@ public class BlackHole : MonoBehaviour {
                 // Recharges the hole to eat 5 balls and moves it to a random spot in the
                 // lower-right area.
                 BlackHoleTrigger.GetComponent<BlackHoleBehaviour>().DestroyCounter = 5;
+                SettingLogic.Instance.Data.BlackholeCounter = 5;
 
                 BlackHoleTrigger.transform.localPosition = new Vector3(Random.Range(6.23f, 9.44f), Random.Range(-9.95f, -7.17f), 0f);
                 SFXManager.PlaySFX((int)SFXClips.BlackHole);
@@ -29,6 +30,7 @@ public class BlackHole : MonoBehaviour {
                 if (GameObject.Find("BlackHoleTrigger") != null) {
                     GameObject BlackHoleTrigger = GameObject.Find("BlackHoleTrigger");
                     BlackHoleTrigger.GetComponent<BlackHoleBehaviour>().DestroyCounter = 5;
+                    SettingLogic.Instance.Data.BlackholeCounter = 5;
 
                     BlackHoleTrigger.transform.localPosition = new Vector3(Random.Range(6.23f, 9.44f), Random.Range(-9.95f, -7.17f), 0f);
                     SFXManager.PlaySFX((int)SFXClips.BlackHole);

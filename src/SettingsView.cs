@@ -63,7 +63,7 @@ public class SettingsView : MonoBehaviour {
             PlayServicesText.text = Data.LoggedIn ? "Log out of Google Play Services" : "Log in to Google Play Services";
 
             //Log out
-            if (Data.LoggedIn)
+            if (!Data.LoggedIn)
             {
                 PlayGamesPlatform.Instance.SignOut();
             }

@@ -64,7 +64,7 @@ public class StatsPanel : MonoBehaviour {
         //Seconds
         string StatsTimeSpentSeconds = string.Empty;
         // Seconds are the remainder after whole minutes, so they stay in 0 to 59.
-        StatsTimeSpentSeconds = (timeSpent - (Mathf.Floor(timeSpent / 60) * 60)).ToString("00.");
+        StatsTimeSpentSeconds = Mathf.Floor(timeSpent - (Mathf.Floor(timeSpent / 60) * 60)).ToString("00.");
 
         StatsPanelText.text = "Selected difficulty: " + dif_name + "\nTime played: " + StatsTimeSpentHours + ":" + StatsTimeSpentMinutes + ":"
             + StatsTimeSpentSeconds;

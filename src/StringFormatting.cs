@@ -13,8 +13,8 @@ public class StringFormatting : MonoBehaviour
         Minutes = Mathf.Floor((Seconds - (Mathf.Floor(Seconds / 3600) * 3600)) / 60).ToString("00.");
         
         string SpareSeconds = string.Empty;
-        // Seconds modulo 60; fractions are rounded by the format, so 59.6 prints as "60".
-        SpareSeconds = (Seconds - (Mathf.Floor(Seconds / 60) * 60)).ToString("00.");
+        // Seconds modulo 60, floored like the hours and minutes.
+        SpareSeconds = Mathf.Floor(Seconds - (Mathf.Floor(Seconds / 60) * 60)).ToString("00.");
 
         string Time =  Hours + ":" + Minutes + ":" + SpareSeconds;
         return Time;

@@ -12,8 +12,6 @@ public class TutorialManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Starts disabled, so Update runs only after another component enables this script.
-        enabled = false;
     }
 	
 	// Update is called once per frame
