@@ -507,7 +507,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        static System.Random generator = new System.Random(0);
         public static void InitState(int seed) { generator = new System.Random(seed); }
         // The top is left out.
         public static int Range(int minInclusive, int maxExclusive) { return maxExclusive > minInclusive ? generator.Next(minInclusive, maxExclusive) : minInclusive; }
