@@ -212,6 +212,7 @@ public static class GameScene
 
         var mainMenu = Make("MainMenu", canvas);
         mainMenu.AddComponent<CanvasGroup>();
+        scenes.MainMenu = mainMenu;
         var menu = mainMenu.AddComponent<MainMenuAnimation>();
         menu.EndPosition = new Vector3(0, -2000, 0);
         menu.PositionCurve = Linear();
@@ -440,7 +441,7 @@ public static class GameScene
         }
         foreach (var pickup in pickups)
         {
-            var spawner = Make(pickup.name.Replace("Pickup", "Spawner"), stuff, true, -8, -4).AddComponent<PowerupSpawner>();
+            var spawner = Make(pickup.name + "Spawner", stuff, true, -8, -4).AddComponent<PowerupSpawner>();
             spawner.PowerupBall = pickup;
             // Pickups come more often at higher levels; the up magnet never comes on Easy.
             spawner.SpawnIntervals = Enumerable.Range(0, 3).Select(id => new PowerupSpawner.PowerupSpawnIntervals
