@@ -43,12 +43,14 @@ public abstract class GameTest : IDisposable
         foreach (var line in lines) GameScene.Input(line);
     }
 
-    // First launch, then a new game faded in; the tutorials count as seen unless asked for.
-    protected static void NewGame(string difficulty = "NewEasyGame", bool tutorials = false)
+    // First launch, then a new game faded in; the tutorials count as seen and the random pickups
+    // stay away unless asked for.
+    protected static void NewGame(string difficulty = "NewEasyGame", bool tutorials = false, bool pickups = false)
     {
         Play("OpenGameDifficultyPanel");
         if (!tutorials) Data.ShownTutorialsArray = Enumerable.Repeat(true, 9).ToArray();
         Play(difficulty, "1");
+        foreach (var spawner in UnityEngine.Object.FindObjectsOfType<PowerupSpawner>()) spawner.enabled = pickups;
     }
 
     protected static SaveData Data { get { return SettingLogic.Instance.Data; } }

@@ -10,7 +10,7 @@ public class PickupTests : GameTest
     [Fact]
     public void Job18_PickupsAppearAtRandomHeightsUnlessTheirIntervalIsZero()
     {
-        NewGame();
+        NewGame(pickups: true);
         var seen = new HashSet<string>();
         for (int second = 0; second < 62; second++)
         {
