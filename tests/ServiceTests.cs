@@ -1,0 +1,103 @@
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+// Jobs 26 to 31: settings, the 10-of-10 mode and the services.
+public class ServiceTests : GameTest
+{
+    [Fact]
+    public void Job26_SettingsApplyAtOnceAndAreSaved()
+    {
+        Play("OpenSettingsPanel", "1", "SfxVolume 0.5", "MusicOn", "BtnPlayServices");
+        Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
+        Assert.True(Find<AudioSource>("BackgroundMusic").mute);
+        Assert.Equal("Log in to Google Play Services", Find<Text>("PlayServicesText").text);
+        Assert.EndsWith("Signed out\n", Output.ToString().Replace("Managed to save!\n", ""));
+        Play("BtnPlayServices");
+        Assert.True(Data.LoggedIn);
+        Assert.EndsWith("Signed in\n", Output.ToString().Replace("Managed to save!\n", ""));
+        Relaunch();
+        Assert.Equal(0.5f, Data.SfxVolume);
+        Assert.False(Data.MusicEnabled);
+        Play("SfxOn");
+        Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
+    }
+
+    [Fact]
+    public void Job27_TenOfTenModeOpensAndReturns()
+    {
+        Play("SwitchTo10of10", "1");
+        Assert.True(Shown("Game10of10"));
+        Assert.True(Shown("UI10of10"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("Analytics event: new_10of10game", Output.ToString());
+        Data.ScoreTime = 5;
+        Play("New10of10Game", "SwitchToMainMenufrom10of10", "1");
+        Assert.Equal(0, Data.ScoreTime);
+        Assert.False(Shown("Game10of10"));
+        Assert.True(Shown("MainMenu"));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void Job28_LeaderboardsSignInAndListTheScores()
+    {
+        Assert.Contains("Signed in", Output.ToString());
+        PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_hard, 123456);
+        Play("ShowLeaderboardsUI");
+        Assert.Matches("Leaderboard LEADERBOARD_ID_HARD: .*123456", Output.ToString());
+    }
+
+    [Fact]
+    public void Job29_FacebookIsActivatedAndSharesTheStoreLink()
+    {
+        Assert.Contains("Facebook: app activated", Output.ToString());
+        Play("ShareOnFacebook");
+        Assert.Contains("Facebook: share https://play.google.com/store/apps/details?id=welvabex.colorgame", Output.ToString());
+    }
+
+    [Fact]
+    public void Job30_TwitterOpensTheEscapedTweet()
+    {
+        Play("ShareOnTwitter");
+        Assert.Contains("Open URL: http://twitter.com/intent/tweet?text=If+you%27re+a+fan+of+incremental+games%2C+try+this+one%3A+"
+            + "%0Ahttps%3A%2F%2Fplay.google.com%2Fstore%2Fapps%2Fdetails%3Fid%3Dwelvabex.colorgame%0A+Great+time+killer!\n", Output.ToString());
+    }
+
+    static LocalStore Store
+    {
+        get { return (LocalStore)typeof(Purchaser).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+    }
+
+    [Fact]
+    public void Job31_RemoveAdsIsAnsweredUnpaidUntilAPurchaseCompletes()
+    {
+        Assert.NotNull(Store.products.WithID("removeads"));
+        Play("BuyRemoveAds", "RestorePurchases");
+        Assert.Contains("Purchasing product asychronously: 'removeads'", Output.ToString());
+        Assert.Contains("OnPurchaseFailed: FAIL. Product: 'removeads'", Output.ToString());
+        Assert.Contains("RestorePurchases FAIL. Not supported on this platform", Output.ToString());
+        Assert.False(Data.RemoveAdsBoughtLocalSave);
+        Assert.False(Purchaser.RemoveAdsIsBought());
+        Store.CompletePurchase("removeads");
+        Assert.True(Data.RemoveAdsBoughtLocalSave);
+        Assert.True(Purchaser.RemoveAdsIsBought());
+    }
+
+    [Fact]
+    public void Job31_PurchasesWaitForTheStore()
+    {
+        foreach (var field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+        {
+            typeof(Purchaser).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+        Play("BuyRemoveAds", "RestorePurchases");
+        Assert.Contains("BuyProductID FAIL. Not initialized.", Output.ToString());
+        Assert.Contains("RestorePurchases FAIL. Not initialized.", Output.ToString());
+        Assert.False(Purchaser.RemoveAdsIsBought());
+        Find<Purchaser>("Services").InitializePurchasing();
+    }
+}
