@@ -11,9 +11,11 @@ public class ServiceTests : GameTest
     [Fact]
     public void Job26_SettingsApplyAtOnceAndAreSaved()
     {
-        Play("OpenSettingsPanel", "1", "SfxVolume 0.5", "MusicOn", "BtnPlayServices");
+        Play("OpenSettingsPanel", "1", "SfxVolume 0.5", "MusicVolume 0.3", "MusicOn", "SfxOn", "BtnPlayServices");
         Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
+        Assert.Equal(0.3f, Find<AudioSource>("BackgroundMusic").volume);
         Assert.True(Find<AudioSource>("BackgroundMusic").mute);
+        Assert.True(Find<AudioSource>("SFX").mute);
         Assert.Equal("Log in to Google Play Services", Find<Text>("PlayServicesText").text);
         Assert.EndsWith("Signed out\n", Output.ToString().Replace("Managed to save!\n", ""));
         Play("BtnPlayServices");
@@ -22,8 +24,7 @@ public class ServiceTests : GameTest
         Relaunch();
         Assert.Equal(0.5f, Data.SfxVolume);
         Assert.False(Data.MusicEnabled);
-        Play("SfxOn");
-        Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
+        Assert.False(Data.SfxEnabled);
     }
 
     [Fact]
