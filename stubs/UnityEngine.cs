@@ -402,22 +402,25 @@ namespace UnityEngine
             {
                 foreach (var trigger in triggers.Where(t => t.gameObject != body.gameObject))
                 {
-                    var distance = body.transform.position - trigger.transform.position;
-                    bool overlap = Math.Sqrt(distance.x * distance.x + distance.y * distance.y) < body.radius + trigger.radius;
-                    if (overlap && Touching.Add((body, trigger))) Tell("OnTriggerEnter2D", body, trigger);
+                    if (Overlap(body, trigger) && Touching.Add((body, trigger))) Tell("OnTriggerEnter2D", body, trigger);
                 }
             }
             foreach (var pair in Touching.ToList())
             {
                 var (body, trigger) = pair;
-                var distance = body.transform.position - trigger.transform.position;
                 bool active = body.gameObject.activeInHierarchy && trigger.gameObject.activeInHierarchy;
-                if (!active || Math.Sqrt(distance.x * distance.x + distance.y * distance.y) >= body.radius + trigger.radius)
+                if (!active || !Overlap(body, trigger))
                 {
                     Touching.Remove(pair);
                     Tell("OnTriggerExit2D", body, trigger);
                 }
             }
+        }
+
+        static bool Overlap(Collider2D body, Collider2D trigger)
+        {
+            var distance = body.transform.position - trigger.transform.position;
+            return Math.Sqrt(distance.x * distance.x + distance.y * distance.y) < body.radius + trigger.radius;
         }
 
         static void Tell(string message, Collider2D body, Collider2D trigger)
