@@ -191,6 +191,7 @@ public class Difficulty : MonoBehaviour {
 
         SettingLogic.Instance.Data.ScoreTime = 0;
         SettingLogic.Instance.Save();
+        gameObject.GetComponent<ScoreTime>().InitializeScoreTimer();
     }
 
     /// <summary>

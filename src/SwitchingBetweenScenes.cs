@@ -194,6 +194,7 @@ public class SwitchingBetweenScenes : MonoBehaviour {
         //Reset Timer
         SettingLogic.Instance.Data.ScoreTime = 0;
         SettingLogic.Instance.Save();
+        gameObject.GetComponent<ScoreTime>().InitializeScoreTimer();
 
 
         //Update the resume button upon returning to main menu

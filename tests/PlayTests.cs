@@ -127,6 +127,9 @@ public class PlayTests : GameTest
         Assert.True(Shown("MainMenu"));
         Assert.False(Shown("GameplayUI"));
         Assert.False(Shown("RateAppPanel"));
+        Assert.False(Find<Button>("ResumeButton").interactable);
+        Relaunch();
+        Assert.False(Find<Button>("ResumeButton").interactable);
     }
 
     [Fact]

@@ -35,9 +35,10 @@ public class ServiceTests : GameTest
         Assert.True(Shown("UI10of10"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("Analytics event: new_10of10game", Output.ToString());
-        Data.ScoreTime = 5;
-        Play("New10of10Game", "SwitchToMainMenufrom10of10", "1");
-        Assert.Equal(0, Data.ScoreTime);
+        // The clock restarts at 0, and the autosave at 10 s keeps the new time.
+        Play("4", "New10of10Game", "5.5");
+        Assert.InRange(Data.ScoreTime, 4.8f, 5.1f);
+        Play("SwitchToMainMenufrom10of10", "1");
         Assert.False(Shown("Game10of10"));
         Assert.True(Shown("MainMenu"));
         Assert.Equal(0, Time.timeScale);
