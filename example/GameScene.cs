@@ -18,7 +18,7 @@ public static class GameScene
     }
 
     // A number runs that many seconds; a name taps that button or flips that toggle; a name and a
-    // number set that slider.
+    // number set that slider. The engine handles input inside a frame, so one frame follows it.
     public static void Input(string line)
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -27,6 +27,7 @@ public static class GameScene
         if (isNumber && words.Length == 1)
         {
             Engine.Run(number);
+            return;
         }
         else if (isNumber && OnScreen<Slider>(words[0]) != null)
         {
@@ -43,19 +44,35 @@ public static class GameScene
         else
         {
             Console.WriteLine("Nothing named " + words[0] + " on screen");
+            return;
         }
+        Engine.Frame();
     }
 
-    // Each active text, button, slider, toggle and image with its state.
+    // Each active text, button, slider, toggle and image on screen with its state, and each active
+    // sprite of the play field with its place.
     public static string Show()
     {
         return string.Join("\n", UnityEngine.Object.FindObjectsOfType<Behaviour>()
-            .Where(b => b is Text || b is Button || b is Slider || b is Toggle || b is Image));
+            .Where(b => (b is Text || b is Button || b is Slider || b is Toggle || b is Image) && Visible(b) || b is SpriteRenderer));
     }
 
     static T OnScreen<T>(string name) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name);
+        return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(c => c.name == name && Visible(c));
+    }
+
+    // The canvas is in screen pixels, centred: a widget beyond the screen's edge is not seen.
+    static bool Visible(Component widget)
+    {
+        var position = widget.transform.position;
+        return Math.Abs(position.x) <= Screen.width / 2 && Math.Abs(position.y) <= Screen.height / 2;
+    }
+
+    // The art is missing: a blank placeholder sprite.
+    static void Blank(GameObject go)
+    {
+        go.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "blank" };
     }
 
     static GameObject Make(string name, GameObject parent = null, bool active = true, float x = 0, float y = 0)
@@ -168,6 +185,9 @@ public static class GameScene
             ball.AddComponent<Rigidbody2D>();
             ball.AddComponent<Collider2D>();
             ball.AddComponent<GravityManager>();
+            // The first ball in play shows how balls score.
+            ball.AddComponent<TutorialManager>().TargetPanel = 8;
+            Blank(ball);
             return ball;
         }).ToArray();
         GameObject Pickup(string name, int tutorial)
@@ -177,6 +197,7 @@ public static class GameScene
             pickup.AddComponent<Rigidbody2D>();
             pickup.AddComponent<Collider2D>();
             pickup.AddComponent<TutorialManager>().TargetPanel = tutorial;
+            Blank(pickup);
             return pickup;
         }
         var blackHole = Pickup("BlackHolePickup", 0);
@@ -237,7 +258,6 @@ public static class GameScene
         Press("OpenSecondGameTutorialPanel", mainMenu, scenes.OpenSecondGameTutorialPanel);
         Press("OpenSettingsPanel", mainMenu, scenes.OpenSettingsPanel);
         Press("OpenAfterAdsPanel", mainMenu, scenes.OpenAfterAdsPanel);
-        Press("OpenNativeAdsPanel", mainMenu, scenes.OpenNativeAdsPanel);
         Press("OpenPrivacyPolicy", mainMenu, scenes.OpenPrivacyPolicy);
         Press("ClickSound", mainMenu, scenes.ClickSound);
         Press("ShareOnFacebook", mainMenu, facebook.ShareOnFacebook);
@@ -263,6 +283,7 @@ public static class GameScene
         Press("OpenStatsPanel", ui, scenes.OpenStatsPanel);
         Press("PauseGame", ui, pause.PauseGame);
         Press("UnPauseGame", ui, pause.UnPauseGame);
+        Press("OpenNativeAdsPanel", ui, scenes.OpenNativeAdsPanel);
 
         var colorSlider = Make("ColorSlider", ui);
         var levels = colorSlider.AddComponent<LevelManager>();
@@ -279,7 +300,7 @@ public static class GameScene
             animator.Delaytime = 2;
             animator.EffectsTime = 0.5f;
             animator.ShouldThisBeDisabledAfterAnimation = true;
-            animator.ButtonText = Label("LevelUpText", panel.gameObject, "Level " + (level + 1));
+            Label("LevelUpText", panel.gameObject, "Level " + (level + 1));
             return panel.gameObject;
         }).ToArray();
 
@@ -356,7 +377,7 @@ public static class GameScene
 
         var tutorialTexts = new[] { "Black hole: it eats the next balls", "Bouncy: balls bounce", "Magnet: balls are pulled",
             "Price multiplier: balls pay more or nothing", "Spawn rate: balls come faster or slower", "Money coin: tap it",
-            "Upgrades", "10 of 10", "Balls that leave at the top are lost" };
+            "Upgrades", "10 of 10", "Balls that leave at the bottom or the lower right score; at the top or the upper right they are lost" };
         scenes.TutorialPanels = Enumerable.Range(0, 9).Select(panel =>
         {
             var tutorialPanel = Panel("TutorialPanel" + panel, canvas);
@@ -399,16 +420,19 @@ public static class GameScene
 
         var roller = Make("Roller", stuff, true, 0, -3);
         var rollerBehaviour = roller.AddComponent<RollerBehaviour>();
+        Blank(roller);
         upgrades.Roller = roller;
         for (int branch = 1; branch <= 4; branch++)
         {
             var branchObject = Make("Branch" + branch, roller);
             branchObject.AddComponent<Collider2D>();
+            Blank(branchObject);
             Set(rollerBehaviour, "Branch" + branch, branchObject);
         }
 
         var pusherObject = Make("Pusher", stuff, true, -2.12f, 8.65f);
         var pusher = pusherObject.AddComponent<PusherBehaviour>();
+        Blank(pusherObject);
         upgrades.Pusher = pusherObject;
         pusher.ShootButton = shoot;
         shoot.onClick.AddListener(pusher.ShootBallPusher);
@@ -420,7 +444,9 @@ public static class GameScene
         }).ToArray();
 
         // Sweeps come more often at higher levels and difficulties.
-        Make("AntiPusher", stuff, true, 7.5f, 2.5f).AddComponent<AntiPusher>().ResetTimes = Enumerable.Range(0, 3).Select(id =>
+        var antiPusher = Make("AntiPusher", stuff, true, 7.5f, 2.5f);
+        Blank(antiPusher);
+        antiPusher.AddComponent<AntiPusher>().ResetTimes = Enumerable.Range(0, 3).Select(id =>
             new AntiPusher.IntervalArray { Intervals = Enumerable.Range(0, 10).Select(level => 30f - 2 * level - 5 * id).ToArray() }).ToArray();
 
         // Ratios: the current level's ball most often, the lower ones now and then.
@@ -452,6 +478,7 @@ public static class GameScene
 
         var blackHoleTrigger = Make("BlackHoleTrigger", stuff, true, 999, 999);
         blackHoleTrigger.AddComponent<BlackHoleBehaviour>();
+        Blank(blackHoleTrigger);
         var hole = blackHoleTrigger.AddComponent<Collider2D>();
         hole.isTrigger = true;
         hole.radius = 2;
@@ -460,6 +487,7 @@ public static class GameScene
         var bouncyTrigger = Make("BouncyTrigger", bouncySpawner, false, 0, -5);
         bouncySpawner.AddComponent<BouncyTriggerManager>().BouncyTrigger = bouncyTrigger;
         var bouncyBehaviour = bouncyTrigger.AddComponent<BouncyBehaviour>();
+        Blank(bouncyTrigger);
         bouncyBehaviour.BouncyMaterial = new PhysicsMaterial2D { name = "bouncy" };
         bouncyBehaviour.ActiveTime = 15;
         bouncyBehaviour.BouncyLoading = bouncyLoading;
@@ -475,6 +503,7 @@ public static class GameScene
         {
             var field = Make(power < 0 ? "MagneticFieldDown" : "MagneticFieldUp", magneticField, false, -3, -5);
             field.AddComponent<MagneticFieldBehaviour>().MagnetPower = power;
+            Blank(field);
             var zone = field.AddComponent<Collider2D>();
             zone.isTrigger = true;
             zone.radius = 5;

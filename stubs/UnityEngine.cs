@@ -604,9 +604,16 @@ namespace UnityEngine
         public Bounds bounds;
     }
 
+    // The renderer's plain stand-in: it says its object's name and place, and its turn where it has one.
     public class SpriteRenderer : Behaviour
     {
         public Sprite sprite;
+
+        public override string ToString()
+        {
+            float turn = (transform.eulerAngles.z % 360 + 360) % 360;
+            return "Sprite " + name + ": " + new Vector2(transform.position.x, transform.position.y) + (turn == 0 ? "" : " turned " + turn.ToString("0"));
+        }
     }
 
     public class CanvasGroup : Behaviour

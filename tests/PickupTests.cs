@@ -164,11 +164,15 @@ public class PickupTests : GameTest
         NewGame();
         var coin = GameObject.Find("MoneyCoin").transform;
         Play("38");
+        double money = Data.Money;
+        Play("MoneyCoin");
         Assert.Equal(9999f, coin.localPosition.x);
+        Assert.Contains("Nothing named MoneyCoin on screen", Output.ToString());
+        Assert.Equal(money, Data.Money);
         Play("2");
         Assert.InRange(coin.localPosition.x, -280f, 280f);
         Assert.InRange(Find<Image>("CircleLoading").fillAmount, 0.7f, 0.99f);
-        double money = Data.Money;
+        money = Data.Money;
         Play("MoneyCoin");
         Assert.Equal(money + Data.CurrentLevel + 1, Data.Money);
         Assert.Equal(StringFormatting.FormatMoney(Data.Money), Find<Text>("MoneyDisplay").text);
@@ -184,6 +188,11 @@ public class PickupTests : GameTest
     public void Job25_EachTutorialShowsOnceAndPauses()
     {
         NewGame(tutorials: true);
+        Play("3");
+        Assert.True(Shown("TutorialPanel8"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Data.ShownTutorialsArray[8]);
+        Play("SimplyTurnOffObject", "0.5");
         Pickup("BouncyPickupSpawner", -0.2f, -1);
         Play("1");
         Assert.True(Shown("TutorialPanel1"));
@@ -193,8 +202,9 @@ public class PickupTests : GameTest
         Assert.False(Shown("TutorialPanel1"));
         Assert.Equal(1, Time.timeScale);
         Pickup("BouncyPickupSpawner", -0.2f, -1);
-        Play("1");
+        Play("8");
         Assert.False(Shown("TutorialPanel1"));
+        Assert.False(Shown("TutorialPanel8"));
         Assert.Equal(1, Time.timeScale);
     }
 }

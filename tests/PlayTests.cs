@@ -198,6 +198,7 @@ public class PlayTests : GameTest
         float turned = roller.eulerAngles.z;
         Play("1");
         Assert.Equal(6f, roller.eulerAngles.z - turned, 2);
+        Assert.Contains("Sprite Roller: (0.00, -3.00) turned " + roller.eulerAngles.z.ToString("0"), GameScene.Show());
         Play("PauseGame", "1");
         Assert.Equal(6f, roller.eulerAngles.z - turned, 2);
         Data.Money = 100;
@@ -216,7 +217,7 @@ public class PlayTests : GameTest
         NewGame();
         var pusher = GameObject.Find("Pusher").transform;
         Play("ShootBallPusher", "1", "ShootBallPusher");
-        Assert.InRange(pusher.localPosition.y, 2.4f, 2.8f);
+        Assert.InRange(pusher.localPosition.y, 1.8f, 2.3f);
         Assert.False(Find<Button>("ShootBallPusher").interactable);
         Assert.InRange(Find<Image>("ShootBallPusher").fillAmount, 0.05f, 0.15f);
         Assert.Single(Regex.Matches(Output.ToString(), "Sound: pusher"));

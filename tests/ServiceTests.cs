@@ -11,7 +11,7 @@ public class ServiceTests : GameTest
     [Fact]
     public void Job26_SettingsApplyAtOnceAndAreSaved()
     {
-        Play("OpenSettingsPanel", "1", "SfxVolume 0.5", "MusicVolume 0.3", "MusicOn", "SfxOn", "BtnPlayServices");
+        Play("OpenSettingsPanel", "SfxVolume 0.5", "MusicVolume 0.3", "MusicOn", "SfxOn", "BtnPlayServices");
         Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
         Assert.Equal(0.3f, Find<AudioSource>("BackgroundMusic").volume);
         Assert.True(Find<AudioSource>("BackgroundMusic").mute);

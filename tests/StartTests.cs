@@ -105,14 +105,17 @@ public class StartTests : GameTest
     [Fact]
     public void Job06_PanelsAndLinksOpen()
     {
-        Play("OpenTutorialPanel", "OpenSettingsPanel", "OpenAfterAdsPanel", "OpenSecondGameTutorialPanel", "OpenNativeAdsPanel");
-        Assert.All(new[] { "TutorialPanel", "SettingsPanel", "AfterAdsPanel", "TutorialPanel7", "NativeAdsPanel" }, panel => Assert.True(Shown(panel)));
-        Play("CloseAfterNativeAdsPanel");
-        Assert.False(Shown("NativeAdsPanel"));
-        Assert.Equal(1, Time.timeScale);
+        Play("OpenTutorialPanel", "OpenSettingsPanel", "OpenAfterAdsPanel", "OpenSecondGameTutorialPanel");
+        Assert.All(new[] { "TutorialPanel", "SettingsPanel", "AfterAdsPanel", "TutorialPanel7" }, panel => Assert.True(Shown(panel)));
         Play("OpenPrivacyPolicy", "ClickSound");
         Assert.Contains("Open URL: https://unity3d.com/legal/privacy-policy", Output.ToString());
         Assert.Contains("Sound: click", Output.ToString());
+        NewGame();
+        Play("OpenNativeAdsPanel");
+        Assert.True(Shown("NativeAdsPanel"));
+        Play("PauseGame", "CloseAfterNativeAdsPanel");
+        Assert.False(Shown("NativeAdsPanel"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
