@@ -29,17 +29,17 @@ public static class GameScene
             Engine.Run(number);
             return;
         }
-        else if (isNumber && OnScreen<Slider>(words[0]) != null)
+        else if (isNumber && OnScreen<Slider>(words[0]) is Slider slider)
         {
-            OnScreen<Slider>(words[0]).value = number;
+            slider.value = number;
         }
-        else if (OnScreen<Button>(words[0]) != null)
+        else if (OnScreen<Button>(words[0]) is Button button)
         {
-            OnScreen<Button>(words[0]).Tap();
+            button.Tap();
         }
-        else if (OnScreen<Toggle>(words[0]) != null)
+        else if (OnScreen<Toggle>(words[0]) is Toggle toggle)
         {
-            OnScreen<Toggle>(words[0]).isOn = !OnScreen<Toggle>(words[0]).isOn;
+            toggle.isOn = !toggle.isOn;
         }
         else
         {
