@@ -28,7 +28,8 @@ public class RollerBehaviour : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        this.gameObject.transform.Rotate(0f, 0f, RotationSpeed*Time.timeScale);
+        // RotationSpeed is the turn per frame at the mobile default of 30 frames a second.
+        this.gameObject.transform.Rotate(0f, 0f, RotationSpeed*Time.deltaTime*30f);
     }
 
     public void UpdateRotationSpeed()

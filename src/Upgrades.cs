@@ -162,7 +162,7 @@ public class Upgrades : MonoBehaviour {
         }
 
         //BALL PUSHER COOLDOWN
-        if (money >= data.BallPusherCooldownCost)
+        if (money >= data.BallPusherCooldownCost && data.BallPusherCooldown > 1f)
         {
             BallpusherCooldownAvailable.SetActive(true);
             BallPusherCooldownCost.GetComponent<Text>().color = new Color(1.0f, 1.0f, 1.0f); //color of text

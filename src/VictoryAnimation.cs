@@ -22,6 +22,11 @@ public class VictoryAnimation: MonoBehaviour
 		ShouldItGoUp = true;
         // DifficultyNames needs one entry per DifficultyID in use.
         DifficultyText.text = "Congratulations! You finished all levels on " + DifficultyNames[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] + " difficulty!";
+        // A cleared run time means this run was already counted.
+        if(SettingLogic.Instance.Data.ScoreTime <= 0f)
+        {
+        	return;
+        }
         // A best time of 1 second or less counts as "no best recorded", so the first finished run
         // always becomes the new best.
         if(SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] > 1f)
@@ -31,6 +36,7 @@ public class VictoryAnimation: MonoBehaviour
         	{
 				SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] = SettingLogic.Instance.Data.ScoreTime;
 				NewPersonalBest.SetActive(true);
+				BestScoreText.text = "Your personal best: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
 				YourScoreText.text = "Your time: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
 
 			    switch (SettingLogic.Instance.Data.SelectedDificulty.DifficultyID)
@@ -76,6 +82,7 @@ public class VictoryAnimation: MonoBehaviour
         {
         	NewPersonalBest.SetActive(true);
         	SettingLogic.Instance.Data.BestScore[SettingLogic.Instance.Data.SelectedDificulty.DifficultyID] = SettingLogic.Instance.Data.ScoreTime;
+			BestScoreText.text = "Your personal best: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
 			YourScoreText.text = "Your time: " + StringFormatting.FloatToHHMMSS(SettingLogic.Instance.Data.ScoreTime);
 
 		    switch (SettingLogic.Instance.Data.SelectedDificulty.DifficultyID)

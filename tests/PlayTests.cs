@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -108,6 +109,10 @@ public class PlayTests : GameTest
         Assert.False(Shown("NewPersonalBest"));
         Assert.Equal(80, Data.BestScore[0]);
         Assert.Equal("Your personal best: 00:01:20", Find<Text>("BestScoreText").text);
+        // The panel shown again after the run was counted keeps the best.
+        GameObject.Find("VictoryPanel").SetActive(false);
+        scenes.OpenVictoryPanel();
+        Assert.Equal(80, Data.BestScore[0]);
     }
 
     [Fact]
@@ -173,20 +178,24 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job14_PusherSizeStopsAt13AndBranchesAt35()
+    public void Job14_PusherSizeStopsAt13BranchesAt35AndCooldownAt1()
     {
         NewGame();
         Data.Money = 1000;
         Data.BallPusherSizeLevel = 12;
         Data.Branch4Level = 34;
+        Data.BallPusherCooldown = 2;
         Score();
         Assert.True(Find<Button>("UpgradeBallPusherSize").enabled);
         Assert.True(Find<Button>("UpgradeBranch4").enabled);
-        Play("UpgradeBallPusherSize", "UpgradeBranch4", "UpgradeBallPusherSize", "UpgradeBranch4");
+        Assert.True(Find<Button>("UpgradeBallPusherCooldown").enabled);
+        Play("UpgradeBallPusherSize", "UpgradeBranch4", "UpgradeBallPusherCooldown", "UpgradeBallPusherSize", "UpgradeBranch4", "UpgradeBallPusherCooldown");
         Assert.Equal(13, Data.BallPusherSizeLevel);
         Assert.Equal(35, Data.Branch4Level);
+        Assert.Equal(1, Data.BallPusherCooldown);
         Assert.False(Find<Button>("UpgradeBallPusherSize").enabled);
         Assert.False(Find<Button>("UpgradeBranch4").enabled);
+        Assert.False(Find<Button>("UpgradeBallPusherCooldown").enabled);
         Assert.True(Find<Button>("UpgradeRotationSpeed").enabled);
     }
 
@@ -209,6 +218,11 @@ public class PlayTests : GameTest
         Play("1");
         Assert.Equal(6.3f, roller.eulerAngles.z - turned, 2);
         Assert.Equal(-0.8f, GameObject.Find("Branch1").transform.localPosition.x, 3);
+        // A frame at 60 a second turns it half as far as one at 30.
+        turned = roller.eulerAngles.z;
+        Time.deltaTime = Engine.Step / 2;
+        typeof(RollerBehaviour).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(roller.GetComponent<RollerBehaviour>(), null);
+        Assert.Equal(0.105f, roller.eulerAngles.z - turned, 3);
     }
 
     [Fact]

@@ -13,9 +13,8 @@ namespace Zenmezo.Helpers
             // Every method here uses the "root" default namespace, so data saved by one can only
             // be read back by the others.
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T), "root");
-            // File.Create overwrites any existing file; if Serialize throws, the stream is left
-            // open.
-            FileStream fileStream = File.Create(FilePath);
+            // File.Create overwrites any existing file; the stream is closed even if Serialize throws.
+            using FileStream fileStream = File.Create(FilePath);
 
             xmlSerializer.Serialize(fileStream, Settings);
             fileStream.Close();
@@ -24,7 +23,7 @@ namespace Zenmezo.Helpers
         public static T LoadFile<T>(string FilePath)
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(T), "root");
-            FileStream fileStream = File.Open(FilePath, FileMode.Open);
+            using FileStream fileStream = File.Open(FilePath, FileMode.Open);
 
             // Reads through SafeReaderSettings so DTDs and external entities in a save are
             // refused.
