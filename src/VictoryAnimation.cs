@@ -109,12 +109,13 @@ public class VictoryAnimation: MonoBehaviour
 
 	void Update()
 	{
-		// Moves a fixed step per frame, not per second, so the speed follows the frame rate.
-		VictoryLoadingImage.transform.Rotate(new Vector3(0f,0f,1f),0.1f);
+		// Steps are per frame at the mobile default of 30 frames a second; the game is paused here,
+		// so the unscaled frame time sets the speed.
+		VictoryLoadingImage.transform.Rotate(new Vector3(0f,0f,1f),0.1f*Time.unscaledDeltaTime*30f);
 		
 		if(ShouldItGoUp == true)
 		{
-			VictoryCup.transform.Translate(Vector3.up*0.5f);
+			VictoryCup.transform.Translate(Vector3.up*0.5f*Time.unscaledDeltaTime*30f);
 			// Moves the cup back and forth between local heights of about 208 and 240.
 			if(VictoryCup.transform.localPosition.y > 240)
 			{
@@ -123,7 +124,7 @@ public class VictoryAnimation: MonoBehaviour
 		}
 		else
 		{
-			VictoryCup.transform.Translate(Vector3.down*0.5f);
+			VictoryCup.transform.Translate(Vector3.down*0.5f*Time.unscaledDeltaTime*30f);
 			if(VictoryCup.transform.localPosition.y < 208)
 			{
 				ShouldItGoUp = true;

@@ -230,6 +230,7 @@ namespace UnityEngine
         {
             frame++;
             Time.deltaTime = Step * Time.timeScale;
+            Time.unscaledDeltaTime = Step;
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += Step;
             foreach (var behaviour in LiveBehaviours().Where(b => !b.Started))
@@ -456,6 +457,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime;
+        public static float unscaledDeltaTime;
         public static float time;
         public static float realtimeSinceStartup;
     }
