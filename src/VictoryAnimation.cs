@@ -111,11 +111,12 @@ public class VictoryAnimation: MonoBehaviour
 	{
 		// Steps are per frame at the mobile default of 30 frames a second; the game is paused here,
 		// so the unscaled frame time sets the speed.
-		VictoryLoadingImage.transform.Rotate(new Vector3(0f,0f,1f),0.1f*Time.unscaledDeltaTime*30f);
+		float frames = Time.unscaledDeltaTime*30f;
+		VictoryLoadingImage.transform.Rotate(new Vector3(0f,0f,1f),0.1f*frames);
 		
 		if(ShouldItGoUp == true)
 		{
-			VictoryCup.transform.Translate(Vector3.up*0.5f*Time.unscaledDeltaTime*30f);
+			VictoryCup.transform.Translate(Vector3.up*0.5f*frames);
 			// Moves the cup back and forth between local heights of about 208 and 240.
 			if(VictoryCup.transform.localPosition.y > 240)
 			{
@@ -124,7 +125,7 @@ public class VictoryAnimation: MonoBehaviour
 		}
 		else
 		{
-			VictoryCup.transform.Translate(Vector3.down*0.5f*Time.unscaledDeltaTime*30f);
+			VictoryCup.transform.Translate(Vector3.down*0.5f*frames);
 			if(VictoryCup.transform.localPosition.y < 208)
 			{
 				ShouldItGoUp = true;
