@@ -5,11 +5,11 @@ using UnityEngine.UI;
 using Xunit;
 using Zenmezo.Helpers;
 
-// Jobs 32 to 35: animations, the background and the helpers; then the formats.
+// Animations, the background and the helpers; then the formats.
 public class HelperTests : GameTest
 {
     [Fact]
-    public void Job32_AnimationsPlayInRealTime()
+    public void AnimationsPlayInRealTime()
     {
         var resumeText = Find<Text>("ResumeText");
         Assert.Equal(0, resumeText.color.a);
@@ -38,7 +38,7 @@ public class HelperTests : GameTest
     }
 
     [Fact]
-    public void Job33_BackgroundFillsTheCameraView()
+    public void BackgroundFillsTheCameraView()
     {
         var scale = GameObject.Find("Background").transform.localScale;
         Assert.Equal(22f / 1920 * 1080 / 10.8f, scale.x, 4);
@@ -46,7 +46,7 @@ public class HelperTests : GameTest
     }
 
     [Fact]
-    public void Job34_ObjectsFindsDescendantsAndTheirComponents()
+    public void ObjectsFindsDescendantsAndTheirComponents()
     {
         var canvas = GameObject.Find("Canvas");
         Assert.Equal("TutorialText", Objects.FindChildByName(canvas, "TutorialText").name);
@@ -60,7 +60,7 @@ public class HelperTests : GameTest
     }
 
     [Fact]
-    public void Job35_SettingsRoundTripThroughAFileAStringAndBytes()
+    public void SettingsRoundTripThroughAFileAStringAndBytes()
     {
         var data = new SaveData { Money = 12.5, BestScore = new float[] { 1, 2, 3 } };
         var file = Path.GetTempFileName();
@@ -72,7 +72,7 @@ public class HelperTests : GameTest
     }
 
     [Fact]
-    public void Job35_SettingsRefuseAnEmptySaveAndADocumentType()
+    public void SettingsRefuseAnEmptySaveAndADocumentType()
     {
         Assert.Equal("No Save", Assert.Throws<Exception>(() => Settings.LoadFromString<SaveData>("")).Message);
         Assert.Throws<InvalidOperationException>(() =>

@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 18 to 25: the pickups, the money coin and the tutorials.
+// The pickups, the money coin and the tutorials.
 public class PickupTests : GameTest
 {
     [Fact]
-    public void Job18_PickupsAppearAtRandomHeightsUnlessTheirIntervalIsZero()
+    public void PickupsAppearAtRandomHeightsUnlessTheirIntervalIsZero()
     {
         NewGame(pickups: true);
         var seen = new HashSet<string>();
@@ -25,7 +25,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job19_BlackHoleEatsFiveBallsAndKeepsItsChargeSaved()
+    public void BlackHoleEatsFiveBallsAndKeepsItsChargeSaved()
     {
         NewGame();
         Pickup("BlackHolePickupSpawner");
@@ -52,7 +52,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job20_BouncyZoneGivesTheMaterialForItsTime()
+    public void BouncyZoneGivesTheMaterialForItsTime()
     {
         NewGame();
         Pickup("BouncyPickupSpawner");
@@ -73,7 +73,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job21_MagnetFieldTurnsGravityWhileABallIsIn()
+    public void MagnetFieldTurnsGravityWhileABallIsIn()
     {
         NewGame();
         Pickup("MagnetDownPickupSpawner");
@@ -96,7 +96,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job22_PriceMultiplierLastsItsTimeAndANewGameResetsIt()
+    public void PriceMultiplierLastsItsTimeAndANewGameResetsIt()
     {
         NewGame();
         Pickup("PriceMultiplier3PickupSpawner");
@@ -121,7 +121,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job23_SpawnRatePickupSetsTheGapThatSpawningUses()
+    public void SpawnRatePickupSetsTheGapThatSpawningUses()
     {
         NewGame();
         Pickup("SpawnRate-2PickupSpawner");
@@ -146,7 +146,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job23_SpawnRateStaysWithin3And11()
+    public void SpawnRateStaysWithin3And11()
     {
         NewGame("NewHardGame");
         Pickup("SpawnRate+2PickupSpawner");
@@ -159,7 +159,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job24_MoneyCoinPaysWhenTappedAndHidesWhenNot()
+    public void MoneyCoinPaysWhenTappedAndHidesWhenNot()
     {
         NewGame();
         var coin = GameObject.Find("MoneyCoin").transform;
@@ -185,7 +185,7 @@ public class PickupTests : GameTest
     }
 
     [Fact]
-    public void Job25_EachTutorialShowsOnceAndPauses()
+    public void EachTutorialShowsOnceAndPauses()
     {
         NewGame(tutorials: true);
         Play("3");

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 9 to 17: balls, scoring, levels, victory, upgrades and the machines on the board.
+// Balls, scoring, levels, victory, upgrades and the machines on the board.
 public class PlayTests : GameTest
 {
     // A ball leaving at the lower right, which refreshes the money and the upgrades.
@@ -23,7 +23,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job09_BallsSpawnAfterThreeSecondsByTheLevelsRatios()
+    public void BallsSpawnAfterThreeSecondsByTheLevelsRatios()
     {
         NewGame("NewHardGame");
         Play("2.3");
@@ -36,7 +36,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job10_BallsScoreAtTheBottomAndLowerRightAndAreLostAbove()
+    public void BallsScoreAtTheBottomAndLowerRightAndAreLostAbove()
     {
         NewGame("NewNormalGame");
         Ball(2, 7.99f, -1);
@@ -53,7 +53,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job11_LevelRisesAtTheRequirementWithTheLevelsBalls()
+    public void LevelRisesAtTheRequirementWithTheLevelsBalls()
     {
         NewGame();
         Data.LevelUpBallCount = 9;
@@ -70,7 +70,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job12_VictoryShowsTheTimeAndReportsIt()
+    public void VictoryShowsTheTimeAndReportsIt()
     {
         NewGame();
         Play("2");
@@ -91,7 +91,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job12_BestTimeIsTheFirstOrALowerOne()
+    public void BestTimeIsTheFirstOrALowerOne()
     {
         NewGame();
         var scenes = Find<SwitchingBetweenScenes>("Canvas");
@@ -116,7 +116,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job13_AfterVictoryTheRatePanelAndTheStorePage()
+    public void AfterVictoryTheRatePanelAndTheStorePage()
     {
         NewGame();
         Play("2");
@@ -138,7 +138,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job13_RatePanelEveryThirdGameUntilRated()
+    public void RatePanelEveryThirdGameUntilRated()
     {
         NewGame();
         var scenes = Find<SwitchingBetweenScenes>("Canvas");
@@ -156,7 +156,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job14_AnUpgradeTakesItsCostAndRaisesTheNext()
+    public void AnUpgradeTakesItsCostAndRaisesTheNext()
     {
         NewGame();
         Data.Money = 19;
@@ -178,7 +178,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job14_PusherSizeStopsAt13BranchesAt35AndCooldownAt1()
+    public void PusherSizeStopsAt13BranchesAt35AndCooldownAt1()
     {
         NewGame();
         Data.Money = 1000;
@@ -200,7 +200,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job15_RollerTurnsAndItsUpgradesApply()
+    public void RollerTurnsAndItsUpgradesApply()
     {
         NewGame();
         var roller = GameObject.Find("Roller").transform;
@@ -226,7 +226,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job16_PusherShootsWaitsOutTheCooldownAndUpgrades()
+    public void PusherShootsWaitsOutTheCooldownAndUpgrades()
     {
         NewGame();
         var pusher = GameObject.Find("Pusher").transform;
@@ -250,7 +250,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job17_AntiPusherSweepsEveryInterval()
+    public void AntiPusherSweepsEveryInterval()
     {
         NewGame();
         var antiPusher = GameObject.Find("AntiPusher").transform;

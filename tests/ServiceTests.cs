@@ -5,11 +5,11 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 26 to 31: settings, the 10-of-10 mode and the services.
+// Settings, the 10-of-10 mode and the services.
 public class ServiceTests : GameTest
 {
     [Fact]
-    public void Job26_SettingsApplyAtOnceAndAreSaved()
+    public void SettingsApplyAtOnceAndAreSaved()
     {
         Play("OpenSettingsPanel", "SfxVolume 0.5", "MusicVolume 0.3", "MusicOn", "SfxOn", "BtnPlayServices");
         Assert.Equal(0.5f, Find<AudioSource>("SFX").volume);
@@ -28,7 +28,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job27_TenOfTenModeOpensAndReturns()
+    public void TenOfTenModeOpensAndReturns()
     {
         Play("SwitchTo10of10", "1");
         Assert.True(Shown("Game10of10"));
@@ -45,7 +45,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job28_LeaderboardsSignInAndListTheScores()
+    public void LeaderboardsSignInAndListTheScores()
     {
         Assert.Contains("Signed in", Output.ToString());
         PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_hard, 123456);
@@ -54,7 +54,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job29_FacebookIsActivatedAndSharesTheStoreLink()
+    public void FacebookIsActivatedAndSharesTheStoreLink()
     {
         Assert.Contains("Facebook: app activated", Output.ToString());
         Play("ShareOnFacebook");
@@ -62,7 +62,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job30_TwitterOpensTheEscapedTweet()
+    public void TwitterOpensTheEscapedTweet()
     {
         Play("ShareOnTwitter");
         Assert.Contains("Open URL: http://twitter.com/intent/tweet?text=If+you%27re+a+fan+of+incremental+games%2C+try+this+one%3A+"
@@ -75,7 +75,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job31_RemoveAdsIsAnsweredUnpaidUntilAPurchaseCompletes()
+    public void RemoveAdsIsAnsweredUnpaidUntilAPurchaseCompletes()
     {
         Assert.NotNull(Store.products.WithID("removeads"));
         Play("BuyRemoveAds", "RestorePurchases");
@@ -90,7 +90,7 @@ public class ServiceTests : GameTest
     }
 
     [Fact]
-    public void Job31_PurchasesWaitForTheStore()
+    public void PurchasesWaitForTheStore()
     {
         foreach (var field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
         {

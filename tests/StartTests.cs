@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 8: the start, the save and the menus.
+// The start, the save and the menus.
 public class StartTests : GameTest
 {
     [Fact]
-    public void Job01_LaunchOpensThePausedMainMenu()
+    public void LaunchOpensThePausedMainMenu()
     {
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
@@ -17,7 +17,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job02_SaveIsReadOnTheNextLaunch()
+    public void SaveIsReadOnTheNextLaunch()
     {
         Data.Money = 42;
         SettingLogic.Instance.Save();
@@ -27,7 +27,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job02_NoSaveOrABrokenOneGivesTheDefaults()
+    public void NoSaveOrABrokenOneGivesTheDefaults()
     {
         Assert.Equal(0.15f, Data.MusicVolume);
         Assert.True(Data.IsThisTheFirstGameLaunch);
@@ -39,7 +39,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job03_FirstLaunchCreatesTheStatsAndShowsTheDifficulties()
+    public void FirstLaunchCreatesTheStatsAndShowsTheDifficulties()
     {
         Play("OpenGameDifficultyPanel");
         Assert.True(Shown("GameDifficultyPanel"));
@@ -51,7 +51,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job04_NewGameResetsTheRunAndStartsPlay()
+    public void NewGameResetsTheRunAndStartsPlay()
     {
         NewGame();
         Play("8");
@@ -78,7 +78,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job05_MenuSavesTheTimeAndResumeGoesOn()
+    public void MenuSavesTheTimeAndResumeGoesOn()
     {
         NewGame();
         Play("5", "SwitchToMainMenu", "1");
@@ -94,7 +94,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job05_ResumeWithoutASavedRunDoesNothing()
+    public void ResumeWithoutASavedRunDoesNothing()
     {
         Play("ResumeButton", "1");
         Assert.False(Find<Button>("ResumeButton").interactable);
@@ -103,7 +103,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job06_PanelsAndLinksOpen()
+    public void PanelsAndLinksOpen()
     {
         Play("OpenTutorialPanel", "OpenSettingsPanel", "OpenAfterAdsPanel", "OpenSecondGameTutorialPanel");
         Assert.All(new[] { "TutorialPanel", "SettingsPanel", "AfterAdsPanel", "TutorialPanel7" }, panel => Assert.True(Shown(panel)));
@@ -119,7 +119,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job07_StatsShowTheDifficultyAndTheTimePlayed()
+    public void StatsShowTheDifficultyAndTheTimePlayed()
     {
         NewGame("NewNormalGame");
         Play("2", "SwitchToMainMenu");
@@ -130,7 +130,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Job08_TimerCountsGameTimeAndIsSaved()
+    public void TimerCountsGameTimeAndIsSaved()
     {
         NewGame();
         Play("PauseGame", "3", "UnPauseGame", "11.5");
