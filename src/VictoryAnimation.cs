@@ -43,15 +43,15 @@ public class VictoryAnimation: MonoBehaviour
 			    {
 			        case 0:
 				        //EASY
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_easy,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			        case 1:
 				        //NORMAL
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_normal,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			        case 2:
 				        //HARD
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_hard,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			    }
         	}
@@ -65,15 +65,15 @@ public class VictoryAnimation: MonoBehaviour
 			    {
 			        case 0:
 				        //EASY
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_easy,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			        case 1:
 				        //NORMAL
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_normal,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			        case 2:
 				        //HARD
-					    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+					    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_hard,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 				        break;
 			    }
         	}
@@ -89,15 +89,15 @@ public class VictoryAnimation: MonoBehaviour
 		    {
 		        case 0:
 			        //EASY
-				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_EASY",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_easy,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 			        break;
 		        case 1:
 			        //NORMAL
-				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_NORMAL",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_normal,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 			        break;
 		        case 2:
 			        //HARD
-				    PlayServicesScript.AddScoreToLeaderboard("LEADERBOARD_ID_HARD",(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
+				    PlayServicesScript.AddScoreToLeaderboard(GPGSIds.leaderboard_hard,(long)(SettingLogic.Instance.Data.ScoreTime*1000f));
 			        break;
 		    }
         }
