@@ -53,7 +53,7 @@ public class RollerBehaviour : MonoBehaviour
         }
         else
         {
-            Branch1.transform.localPosition = new Vector3(-0.7f - (BranchIncreaseStep) * ((float)MyData.Branch1Level - 1f), 0, 0);
+            Branch1.transform.localPosition = new Vector3(-0.7f - (BranchIncreaseStep) * (MyData.Branch1Level - 1f), 0, 0);
         }
 
         //Branch2
@@ -69,7 +69,7 @@ public class RollerBehaviour : MonoBehaviour
         }
         else
         {
-            Branch2.transform.localPosition = new Vector3(0.7f + (BranchIncreaseStep) * ((float)MyData.Branch2Level - 1f), 0, 0);
+            Branch2.transform.localPosition = new Vector3(0.7f + (BranchIncreaseStep) * (MyData.Branch2Level - 1f), 0, 0);
         }
 
         //Branch3
@@ -87,7 +87,7 @@ public class RollerBehaviour : MonoBehaviour
         else
         {
         
-            Branch3.transform.localPosition = new Vector3(0, -0.7f - (BranchIncreaseStep) * ((float)MyData.Branch3Level - 1f), 0);
+            Branch3.transform.localPosition = new Vector3(0, -0.7f - (BranchIncreaseStep) * (MyData.Branch3Level - 1f), 0);
         }
 
         //Branch4
@@ -105,7 +105,7 @@ public class RollerBehaviour : MonoBehaviour
         else
         {
            
-            Branch4.transform.localPosition = new Vector3(0, 0.7f + (BranchIncreaseStep) * ((float)MyData.Branch4Level - 1f), 0);
+            Branch4.transform.localPosition = new Vector3(0, 0.7f + (BranchIncreaseStep) * (MyData.Branch4Level - 1f), 0);
         }
 
 
