@@ -16,8 +16,7 @@ public class StringFormatting : MonoBehaviour
         // Seconds modulo 60, floored like the hours and minutes.
         SpareSeconds = Mathf.Floor(Seconds - (Mathf.Floor(Seconds / 60) * 60)).ToString("00.");
 
-        string Time =  Hours + ":" + Minutes + ":" + SpareSeconds;
-        return Time;
+        return Hours + ":" + Minutes + ":" + SpareSeconds;
     }
 
     /// <summary>
@@ -27,20 +26,16 @@ public class StringFormatting : MonoBehaviour
     public static string FormatMoney(double MoneyAmount) {
         
         if (MoneyAmount < 1000) {
-            string Amount = "$" + MoneyAmount.ToString("F1");
-            return Amount;
+            return "$" + MoneyAmount.ToString("F1");
         }
         else if(MoneyAmount < 1000000) {
-            string Amount = "$" + (MoneyAmount / 1000).ToString("F1") + "K";
-            return Amount;
+            return "$" + (MoneyAmount / 1000).ToString("F1") + "K";
         }
         else if(MoneyAmount < 1000000000) {
-            string Amount = "$" + (MoneyAmount / 1000000).ToString("F1") + "M";
-            return Amount;
+            return "$" + (MoneyAmount / 1000000).ToString("F1") + "M";
         }
         else {
-            string Amount = "$" + (MoneyAmount / 1000000000).ToString("F1") + "B";
-            return Amount;
+            return "$" + (MoneyAmount / 1000000000).ToString("F1") + "B";
         }
 
     }
