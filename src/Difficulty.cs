@@ -39,8 +39,8 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.RotationSpeed = DifficultyLevels[DifficultySelecter].RotationSpeed;
 
         // "Canvas" must carry both Upgrades and SwitchingBetweenScenes, or the calls below throw.
-        GameObject Upgrades = GameObject.Find("Canvas");
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        GameObject Canvas = GameObject.Find("Canvas");
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
 
         // Starting levels: the three base upgrades and Branch1 start owned at level 1, the other
         // branches at 0.
@@ -51,7 +51,7 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Level = 0;
         SettingLogic.Instance.Data.Branch3Level = 0;
         SettingLogic.Instance.Data.Branch4Level = 0;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
 
         SettingLogic.Instance.Data.BallPusherSizeCost = DifficultyLevels[DifficultySelecter].BallPusherSizeCost;
         SettingLogic.Instance.Data.RotationSpeedCost = DifficultyLevels[DifficultySelecter].RotationSpeedCost;
@@ -61,16 +61,16 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Cost = DifficultyLevels[DifficultySelecter].Branch2Cost;
         SettingLogic.Instance.Data.Branch3Cost = DifficultyLevels[DifficultySelecter].Branch3Cost;
         SettingLogic.Instance.Data.Branch4Cost = DifficultyLevels[DifficultySelecter].Branch4Cost;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
 
         SettingLogic.Instance.Data.BallPusherCooldown = DifficultyLevels[DifficultySelecter].BallPusherCooldown;
 
 
         // Saved before the scene switch so the gameplay side reads the reset values.
         SettingLogic.Instance.Save();
-        Upgrades.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
+        Canvas.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
         // The money display is refreshed again after the switch as well as before it.
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
         // ScoreTime must be on this same GameObject, and a "SpawnRateMeter" object must exist, or
         // these lines throw.
         gameObject.GetComponent<ScoreTime>().InitializeScoreTimer();
@@ -98,8 +98,8 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.PriceMultiplier = DifficultyLevels[DifficultySelecter].PriceMultiplier;
         SettingLogic.Instance.Data.RotationSpeed = DifficultyLevels[DifficultySelecter].RotationSpeed;
 
-        GameObject Upgrades = GameObject.Find("Canvas");
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        GameObject Canvas = GameObject.Find("Canvas");
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
 
         SettingLogic.Instance.Data.BallPusherSizeLevel = 1;
         SettingLogic.Instance.Data.RotationSpeedLevel = 1;
@@ -108,7 +108,7 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Level = 0;
         SettingLogic.Instance.Data.Branch3Level = 0;
         SettingLogic.Instance.Data.Branch4Level = 0;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
 
         SettingLogic.Instance.Data.BallPusherSizeCost = DifficultyLevels[DifficultySelecter].BallPusherSizeCost;
         SettingLogic.Instance.Data.RotationSpeedCost = DifficultyLevels[DifficultySelecter].RotationSpeedCost;
@@ -118,14 +118,14 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Cost = DifficultyLevels[DifficultySelecter].Branch2Cost;
         SettingLogic.Instance.Data.Branch3Cost = DifficultyLevels[DifficultySelecter].Branch3Cost;
         SettingLogic.Instance.Data.Branch4Cost = DifficultyLevels[DifficultySelecter].Branch4Cost;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
 
         SettingLogic.Instance.Data.BallPusherCooldown = DifficultyLevels[DifficultySelecter].BallPusherCooldown;
 
 
         SettingLogic.Instance.Save();
-        Upgrades.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        Canvas.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
         gameObject.GetComponent<ScoreTime>().InitializeScoreTimer();
         GameObject.Find("SpawnRateMeter").GetComponent<SpawnRateMeter>().UpdateSpawnRateMeter();
     }
@@ -152,8 +152,8 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.PriceMultiplier = DifficultyLevels[DifficultySelecter].PriceMultiplier;
         SettingLogic.Instance.Data.RotationSpeed = DifficultyLevels[DifficultySelecter].RotationSpeed;
 
-        GameObject Upgrades = GameObject.Find("Canvas");
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        GameObject Canvas = GameObject.Find("Canvas");
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
 
         SettingLogic.Instance.Data.BallPusherSizeLevel = 1;
         SettingLogic.Instance.Data.RotationSpeedLevel = 1;
@@ -162,7 +162,7 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Level = 0;
         SettingLogic.Instance.Data.Branch3Level = 0;
         SettingLogic.Instance.Data.Branch4Level = 0;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeLevelsDisplay();
 
         SettingLogic.Instance.Data.BallPusherSizeCost = DifficultyLevels[DifficultySelecter].BallPusherSizeCost;
         SettingLogic.Instance.Data.RotationSpeedCost = DifficultyLevels[DifficultySelecter].RotationSpeedCost;
@@ -172,14 +172,14 @@ public class Difficulty : MonoBehaviour {
         SettingLogic.Instance.Data.Branch2Cost = DifficultyLevels[DifficultySelecter].Branch2Cost;
         SettingLogic.Instance.Data.Branch3Cost = DifficultyLevels[DifficultySelecter].Branch3Cost;
         SettingLogic.Instance.Data.Branch4Cost = DifficultyLevels[DifficultySelecter].Branch4Cost;
-        Upgrades.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
+        Canvas.GetComponent<Upgrades>().UpdateUpgradeCostDisplay();
 
         SettingLogic.Instance.Data.BallPusherCooldown = DifficultyLevels[DifficultySelecter].BallPusherCooldown;
 
 
         SettingLogic.Instance.Save();
-        Upgrades.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
-        Upgrades.GetComponent<Upgrades>().UpdateMoneyDisplay();
+        Canvas.GetComponent<SwitchingBetweenScenes>().SwitchToGamePlay();
+        Canvas.GetComponent<Upgrades>().UpdateMoneyDisplay();
         gameObject.GetComponent<ScoreTime>().InitializeScoreTimer();
         GameObject.Find("SpawnRateMeter").GetComponent<SpawnRateMeter>().UpdateSpawnRateMeter();
     }
