@@ -17,7 +17,6 @@ namespace Zenmezo.Helpers
             using FileStream fileStream = File.Create(FilePath);
 
             xmlSerializer.Serialize(fileStream, Settings);
-            fileStream.Close();
         }
 
         public static T LoadFile<T>(string FilePath)
@@ -28,7 +27,6 @@ namespace Zenmezo.Helpers
             // Reads through SafeReaderSettings so DTDs and external entities in a save are
             // refused.
             var result = (T)xmlSerializer.Deserialize(XmlReader.Create(fileStream, SafeReaderSettings()));
-            fileStream.Close();
 
             return result;
         }
